@@ -20,7 +20,7 @@ namespace Torvoza.Eip
                 new ThreadExceptionEventHandler(Application_ThreadException);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new WareReceiveReturnExportForm());
+            Application.Run(new PureceiptExportForm());
         }
 
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
