@@ -62,6 +62,18 @@ namespace Torvoza.Eip.Tests
             return detail.Rows.Cast<DataRow>().Select(row => string.Join(" ", row["Barcode"], row["Goods_No"], row["Color"], row["Long"], row["Size"], row["Quantity"])).ToArray();
         }
 
+        /// <summary>
+        /// The lines of the file that Export writes.
+        /// </summary>
+        private static string[] Export(BarcodeExportGridView view)
+        {
+            string path = Path.GetTempFileName();
+            view.ExportTo(path);
+            string[] lines = File.ReadAllLines(path);
+            File.Delete(path);
+            return lines;
+        }
+
         [Fact]
         public void PurchaseBillsFilteredTickedPreviewedAndExported()
         {
@@ -89,10 +101,7 @@ namespace Torvoza.Eip.Tests
                         "6901000000042 G002 卡其 32 28 5"
                     }, Preview(view));
 
-                string path = Path.GetTempFileName();
-                view.ExportTo(path);
-                string[] lines = File.ReadAllLines(path);
-                File.Delete(path);
+                string[] lines = Export(view);
                 Assert.Equal("条码,货号,货品名称,颜色说明,内长,尺码,数量", lines[0]);
                 Assert.Equal("8801000000017,G001,直筒牛仔裤,黑色,32,28,10", lines[1]);
                 Assert.Equal(4, lines.Length);
@@ -135,10 +144,7 @@ namespace Torvoza.Eip.Tests
                     }, Preview(view));
 
                 view.chkSortByBillGoodsList.Checked = true;
-                string path = Path.GetTempFileName();
-                view.ExportTo(path);
-                string[] lines = File.ReadAllLines(path);
-                File.Delete(path);
+                string[] lines = Export(view);
                 Assert.Equal("条码,货号,货品名称,颜色说明,内长,尺码,数量,货号序列", lines[0]);
                 Assert.Equal(new[] { "1", "2", "3", "4" }, lines.Skip(1).Select(line => line.Split(',').Last()).ToArray());
             }
