@@ -62,7 +62,7 @@ namespace Torvoza.Eip
             }
         }
 
-        public Dictionary<string, string> Capstions { get; set; }
+        public Dictionary<string, string> Captions { get; set; }
 
         /// <summary>
         /// The chosen customer's ID, null for none.
@@ -95,7 +95,7 @@ namespace Torvoza.Eip
             table.Columns.Add(new DataColumn("Select", typeof(bool)) { DefaultValue = false });
             table.Columns["Select"].SetOrdinal(0);
             foreach (DataColumn column in table.Columns)
-                column.Caption = Capstions != null && Capstions.TryGetValue(column.ColumnName, out string caption) ? caption : column.ColumnName;
+                column.Caption = Captions != null && Captions.TryGetValue(column.ColumnName, out string caption) ? caption : column.ColumnName;
             grid.DataSource = table;
         }
 

@@ -38,7 +38,7 @@ namespace Torvoza.Eip
         {
             // Keys must match the column names returned by the report query; a column without an
             // entry here keeps its raw field name as caption.
-            barcodeExportGridView1.Capstions = new Dictionary<string, string>
+            barcodeExportGridView1.Captions = new Dictionary<string, string>
                                                    {
                                                        {"Purchase_ID", "单号"},
                                                        {"Purch_Date", "日期"},
@@ -154,7 +154,7 @@ namespace Torvoza.Eip
             // barcodeExportGridView1
             // 
             barcodeExportGridView1.BillIDField = null;
-            barcodeExportGridView1.Capstions = null;
+            barcodeExportGridView1.Captions = null;
             barcodeExportGridView1.CustomerID = null;
             barcodeExportGridView1.FormText = null;
             barcodeExportGridView1.Location = new Point(12, 98);

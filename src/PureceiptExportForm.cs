@@ -56,7 +56,7 @@ namespace Torvoza.Eip
 
         private void PureceiptExportForm_Load(object sender, EventArgs e)
         {
-            barcodeExportGridView1.Capstions = new Dictionary<string, string>
+            barcodeExportGridView1.Captions = new Dictionary<string, string>
                                                    {
                                                        {"PureceiptID", "单号"},
                                                        {"Receipt_Date", "日期"},
@@ -130,7 +130,7 @@ namespace Torvoza.Eip
             // barcodeExportGridView1
             // 
             barcodeExportGridView1.BillIDField = null;
-            barcodeExportGridView1.Capstions = null;
+            barcodeExportGridView1.Captions = null;
             barcodeExportGridView1.CustomerID = null;
             barcodeExportGridView1.FormText = null;
             barcodeExportGridView1.Location = new Point(12, 139);

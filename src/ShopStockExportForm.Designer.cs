@@ -99,7 +99,7 @@ namespace Torvoza.Eip
             // barcodeExportGridView1
             // 
             this.barcodeExportGridView1.BillIDField = null;
-            this.barcodeExportGridView1.Capstions = null;
+            this.barcodeExportGridView1.Captions = null;
             this.barcodeExportGridView1.CustomerID = null;
             this.barcodeExportGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.barcodeExportGridView1.FormText = null;

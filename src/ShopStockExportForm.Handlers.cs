@@ -94,7 +94,7 @@ namespace Torvoza.Eip
 
         private void ShopStockExportForm_Load(object sender, EventArgs e)
         {
-            barcodeExportGridView1.Capstions = new Dictionary<string, string>
+            barcodeExportGridView1.Captions = new Dictionary<string, string>
             {
                 {"Goods_No","货号"},
                 {"Goods_Name","货品名称"},
