@@ -40,8 +40,6 @@ namespace Torvoza.Eip
             e.Value =Stock.ExportStockBarcodeDetail(e.Value as DataSet, GlobalObject.UserID,barcodeExportGridView1.CustomerID);
         }
 
-        private string ModuleID = "";
-        
         private DataSet dsData = null;
 
         /// <summary>
@@ -50,10 +48,8 @@ namespace Torvoza.Eip
         /// </summary>
         private void barcodeExportGridView1_GetDataSourceEvent(object sender, CommonCustomerEventArgs e)
         {
-            DataSet dsFilter = BusinessCommon.GetFilterDataSet();
-
             DataSet dscGoods = new DataSet();
-            DataSet dscWarehouse = new DataSet();
+            DataSet dscChannel = new DataSet();
 
             if (!string.IsNullOrEmpty(this.sltGoods.Text))
             {
@@ -76,18 +72,17 @@ namespace Torvoza.Eip
                     // literal; a null ID becomes an empty string.
                     dtc = Generic.GetTableData("Customer", "Customer_ID", string.Format(" AND Customer_ID = '{0}' ", (customerId ?? string.Empty).Replace("'", "''"))).Tables[0].Copy();
 
-                    dscWarehouse = GenericCommon.GetDataTableDataSet(dtc);
+                    dscChannel = GenericCommon.GetDataTableDataSet(dtc);
                 }
                 else if (dscCustomer.Tables.Count > 1 && dscCustomer.Tables.Contains("__customer__$customer_id$"))
                 {
-                    dtc = (this.sltCustomer.GetData() as DataSet).Tables["__customer__$customer_id$"].Copy();
-                    dscWarehouse = GenericCommon.GetDataTableDataSet(dtc);
+                    dtc = dscCustomer.Tables["__customer__$customer_id$"].Copy();
+                    dscChannel = GenericCommon.GetDataTableDataSet(dtc);
                 }
             }
 
             // The result is kept in dsData, and only its first table is bound to the grid.
-            this.dsData = Stock.GetCustomerStockForBarcodeExport(GlobalObject.UserID, dscGoods, dscWarehouse,barcodeExportGridView1.CustomerID);
-            DataTable dt = this.dsData.Tables[0];
+            this.dsData = Stock.GetCustomerStockForBarcodeExport(GlobalObject.UserID, dscGoods, dscChannel,barcodeExportGridView1.CustomerID);
 
             e.Value = this.dsData.Tables[0];
         }

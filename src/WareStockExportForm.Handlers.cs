@@ -37,8 +37,6 @@ namespace Torvoza.Eip
         /// </summary>
         private void barcodeExportGridView1_GetDataSourceEvent(object sender, CommonCustomerEventArgs e)
         {
-            DataSet dsFilter = BusinessCommon.GetFilterDataSet();
-
             DataSet dscGoods = new DataSet();
             DataSet dscWarehouse = new DataSet();
 
@@ -58,7 +56,6 @@ namespace Torvoza.Eip
 
             // The result is kept in dsData, and only its first table is bound to the grid.
             this.dsData = Stock.GetWarehouseStockForBarcodeExport(GlobalObject.UserID, dscGoods, dscWarehouse,barcodeExportGridView1.CustomerID);
-            DataTable dt = this.dsData.Tables[0];
 
             e.Value = this.dsData.Tables[0];
         }
