@@ -25,10 +25,8 @@ namespace Torvoza.Eip
 
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
-            string caption = "Error";
-
             // Shows the short message, with the full exception text passed as the detail.
-            ExceptionHelper.ShowMessage(e.Exception.Message, caption, e.Exception.ToString());
+            ExceptionHelper.ShowMessage(e.Exception.Message, "Error", e.Exception.ToString());
         }
     }
 }
